@@ -27,6 +27,15 @@ namespace renviRel
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1024)]
         public byte[] data;
     }
+    public enum deviceType_en
+    {
+        DEV_SIGNAL_BASE,    //单弦机-基本版
+        DEV_SIGNAL_STANDARD,    //单弦机-标准版
+        DEV_SIGNAL_ADVANCED,    //单弦机-高级版
+        DEV_MULTI_STANDARD,     //多弦机-标准版
+        DEV_MULTI_ADVANCED,     //多弦机-高级版
+        DEV_FACTORY,    //工程机
+    }
     public enum packetType_en 
     {
         GET_DEVICE_TYPE,    //获取设备类型

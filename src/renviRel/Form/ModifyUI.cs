@@ -93,7 +93,7 @@ namespace renviRel
                 offset += GLB_DESK_STR_LEN;
 
                 // 更新
-                ui[index].Text = System.Text.Encoding.Default.GetString(buf);
+                ui[index].Text = System.Text.Encoding.GetEncoding("GB2312").GetString(buf);
             }
         }
 
@@ -172,7 +172,7 @@ namespace renviRel
             for (int index = 0; index < GLB_DESK_STR_LINE; index++)
             {
                 // 字符串拷贝到连续数组
-                byte[] buf = Encoding.Default.GetBytes(ui[index].Text);
+                byte[] buf = Encoding.GetEncoding("GB2312").GetBytes(ui[index].Text);
                 Array.Copy(buf, 0, deskStr, offset, buf.Length);
 
                 offset += GLB_DESK_STR_LEN;
