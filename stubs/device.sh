@@ -7,7 +7,8 @@ set -e
 cd "$(dirname "$0")"
 STUBS=$PWD
 gcc -shared -fPIC -O2 -o ptyfix.so ptyfix.c -ldl
-dotnet build -v q -nologo device/device.csproj >/dev/null
+dotnet build -v q -nologo device/device.csproj
+rm -f /dev/ttyUSB9 /dev/ttyUSB8
 export DEVICE_DIR=${DEVICE_DIR:-$(mktemp -d)}
 socat PTY,link=/dev/ttyUSB9,raw,echo=0,ignoreeof EXEC:"mono $STUBS/device/bin/Debug/net48/device.exe $DEVICE_DIR" &
 DEVICE_PID=$!
