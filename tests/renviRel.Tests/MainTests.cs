@@ -156,7 +156,7 @@ namespace renviRel.Tests
             server.Start();
             new Thread(() =>
             {
-                while (server.IsListening)
+                for (int request = 0; request < 2; request++)
                 {
                     HttpListenerContext context = server.GetContext();
                     if (context.Request.Url.AbsolutePath == "/upgrade.bin")
@@ -177,7 +177,7 @@ namespace renviRel.Tests
             Assert.True(upgrade.downloadFile(url, "upgrade.bin", "upgrade.bin"));
             Assert.Equal(served, File.ReadAllBytes(dir + "upgrade.bin"));
             Assert.False(upgrade.downloadFile(url, "missing.bin", "missing.bin"));
-            server.Stop();
+            server.Close();
         }
     }
 }
