@@ -52,7 +52,17 @@ namespace renviRel
 
             updateButtonState(false);
 
-            if ((mMainObj.mCommu.mFileInfo.fs = File.OpenRead(softFilePath.Text)) != null)   //使用只读方式打开
+            try
+            {
+                mMainObj.mCommu.mFileInfo.fs = File.OpenRead(softFilePath.Text);   //使用只读方式打开
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("打开文件失败", "提示");
+                updateButtonState(true);
+                return;
+            }
+            if (mMainObj.mCommu.mFileInfo.fs != null)
             {
                 long fileSize;
 

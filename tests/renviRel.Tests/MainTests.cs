@@ -66,6 +66,22 @@ namespace renviRel.Tests
             return watch.Elapsed;
         }
 
+        //关闭下一个弹出的提示框
+        void closeNextMessageBox()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == "提示");
+                if (box != null)
+                {
+                    timer.Dispose();
+                    box.Close();
+                }
+            };
+            timer.Start();
+        }
+
         [Fact]
         public void Crc16IsCcittFalse()
         {
@@ -122,6 +138,9 @@ namespace renviRel.Tests
 
             openPort(DEVICE_PORT);
             menu(menuText);
+            find<TextBox>(pathBox).Text = file + ".missing";    //打不开的文件：提示后按钮恢复
+            closeNextMessageBox();
+            writeAndWait();
             find<TextBox>(pathBox).Text = file;
             writeAndWait();
 
