@@ -39,7 +39,7 @@ namespace renviRel
         }
 
         // 处理返回包
-        private void handleRestPacket(byte[] recvData)
+        private void handleRecvPacket(byte[] recvData)
         {
             // 获取字符串结构体
             mMainObj.UART_GetRecvData(ref recvData);
@@ -104,7 +104,7 @@ namespace renviRel
 
             if (mMainObj.UART_WaitSem(1000))
             {
-                handleRestPacket(mMainObj.mCommu.mPacketBuf);
+                handleRecvPacket(mMainObj.mCommu.mPacketBuf);
 
                 // 状态
                 labelState.Text = "读取成功";
@@ -174,7 +174,7 @@ namespace renviRel
 
             if (mMainObj.UART_WaitSem(1000))
             {
-                handleRestPacket(mMainObj.mCommu.mPacketBuf);
+                handleRecvPacket(mMainObj.mCommu.mPacketBuf);
 
                 // 状态
                 labelState.Text = "写入成功";
