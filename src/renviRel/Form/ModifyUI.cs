@@ -93,7 +93,7 @@ namespace renviRel
                 offset += GLB_DESK_STR_LEN;
 
                 // 更新
-                ui[index].Text = System.Text.Encoding.GetEncoding("GB2312").GetString(buf);
+                ui[index].Text = Encoding.GetEncoding("GB2312").GetString(buf);
             }
         }
 
@@ -116,7 +116,7 @@ namespace renviRel
             labelState.ForeColor = Color.Black;
 
             // 清空
-            for (int index = 0; index < 5; index++)
+            for (int index = 0; index < GLB_DESK_STR_LINE; index++)
             {
                 ui[index].Text = "";
             }
