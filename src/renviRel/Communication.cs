@@ -35,9 +35,9 @@ namespace renviRel
             {
                 crc = (ushort)((crc >> 8) | (crc << 8));
                 crc ^= pBuf[i++];
-                crc = (ushort)(crc ^ (ushort)(crc & 0xff) >> 4);
-                crc = (ushort)((ushort)(crc ^ (ushort)(crc << 12))); ;
-                crc = (ushort)(crc ^ (ushort)((crc & 0xff) << 5));
+                crc = (ushort)(crc ^ ((crc & 0xff) >> 4));
+                crc = (ushort)(crc ^ (crc << 12));
+                crc = (ushort)(crc ^ ((crc & 0xff) << 5));
             }
 
             return crc;
