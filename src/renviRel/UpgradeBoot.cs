@@ -108,8 +108,7 @@ namespace renviRel
             else
             {
                 updateWidgetDelegate u = new updateWidgetDelegate(updateWidget);
-                Label p = processPercent;
-                p.BeginInvoke(u, new object[] { showStr, changeState });
+                processPercent.BeginInvoke(u, new object[] { showStr, changeState });
             }
         }
 
@@ -131,8 +130,7 @@ namespace renviRel
                 bool result = mMainObj.UART_WaitSem(1000);
                 if (result == true)
                 {//应答包内容：COMMON： crc+curNo+type(packetType_en.UPGRADE_BOOT)
-                    int rxLen;
-                    rxLen = mMainObj.UART_GetRecvData(ref mMainObj.mCommu.mPacketBuf);
+                    mMainObj.UART_GetRecvData(ref mMainObj.mCommu.mPacketBuf);
                     packetInfo_st r_result = (packetInfo_st)mMainObj.mCommu.COMMU_BytesToStruct(mMainObj.mCommu.mPacketBuf, typeof(packetInfo_st));
 
                     mMainObj.mCommu.mFileInfo.curNo = r_result.curNo + 1;

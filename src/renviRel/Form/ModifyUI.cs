@@ -126,7 +126,7 @@ namespace renviRel
 
             if (mMainObj.UART_WaitSem(1000))
             {
-                int length = mMainObj.UART_GetRecvData(ref mMainObj.mCommu.mPacketBuf);
+                mMainObj.UART_GetRecvData(ref mMainObj.mCommu.mPacketBuf);
                 packetInfo_st info = (packetInfo_st)mMainObj.mCommu.COMMU_BytesToStruct(mMainObj.mCommu.mPacketBuf, typeof(packetInfo_st));
 
                 // 解析并更新
@@ -183,7 +183,7 @@ namespace renviRel
 
             if (mMainObj.UART_WaitSem(1000))
             {
-                int length = mMainObj.UART_GetRecvData(ref mMainObj.mCommu.mPacketBuf);
+                mMainObj.UART_GetRecvData(ref mMainObj.mCommu.mPacketBuf);
                 packetInfo_st info = (packetInfo_st)mMainObj.mCommu.COMMU_BytesToStruct(mMainObj.mCommu.mPacketBuf, typeof(packetInfo_st));
 
                 // 解析并更新
